@@ -24,10 +24,10 @@ namespace GateComputerScience
         {
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.PrepareSelectSubject);
+            SetContentView(Resource.Layout.prepareSelectSubjectLayout);
             this.ActionBar.Hide();
             //Initializing
-            title = FindViewById<TextView>(Resource.Id.textTitle);
+            title = FindViewById<TextView>(Resource.Id.title);
             subListView = FindViewById<ListView>(Resource.Id.subListView);
             subList = new List<Subject>();
 
@@ -61,7 +61,7 @@ namespace GateComputerScience
 
         private void SubListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            Intent i = new Intent(this, typeof(PrepareSubjectWiseActivity));
+            Intent i = new Intent(this, Intent.GetStringExtra("Practice") == null ? typeof(PrepareSubjectWiseActivity) : typeof(QuestionsSubjectWiseActivity));
             // Positions map straight into subList because the adapter is built from that same list
             // in query order.
             i.PutExtra("SubjectName", subList[e.Position].subject_name);

@@ -51,7 +51,7 @@ namespace GateComputerScience
         }
         private void SubListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            Intent intent = new Intent(this, typeof(PrepareYearWiseActivity));
+            Intent intent = new Intent(this, Intent.GetStringExtra("Practice") == null ? typeof(PrepareYearWiseActivity) : typeof(QuestionsYearWiseActivity));
             //"Year" from the intent gets the value of the qp of the item selected in the listview
             intent.PutExtra("Year", qpList[e.Position].year);
             StartActivity(intent);

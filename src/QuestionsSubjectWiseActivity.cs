@@ -275,11 +275,11 @@ namespace GateComputerScience
 				}
 			}
 			// The description is re-read per question because q_desc is not loaded into the list.
-			// It is then decrypted with the encryptkey resource.
+			// It is then decrypted with the secretkey resource.
 			string desc = obj.ExecScalar ("select q_desc from questions where qp_year='" + qList [position].year + "' and q_no='" + qList [position].qno + "'");
 		
 
-			qwebview.LoadDataWithBaseURL ("file:///android_asset/", header + aesobj.DecryptText (desc,GetString (Resource.String.encryptkey))+footer, "",
+			qwebview.LoadDataWithBaseURL ("file:///android_asset/", header + aesobj.DecryptText (desc,GetString (Resource.String.secretkey))+footer, "",
 				"UTF-8", "");
 		}
 

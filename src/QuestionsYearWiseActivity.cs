@@ -280,9 +280,9 @@ namespace GateComputerScience
 				}
 			}
 			string desc = obj.ExecScalar ("select q_desc from questions where qp_year='" + qlist [position].year.Replace ("'", "''") + "' and q_no='" + qlist [position].qno.Replace ("'", "''") + "'");
-			// q_desc is stored encrypted. The key comes from the encryptkey string resource, and
+			// q_desc is stored encrypted. The key comes from the secretkey string resource, and
 			// the decrypted HTML body is wrapped between header and footer.
-			qwebview.LoadDataWithBaseURL("file:///android_asset/", header+aesObject.DecryptText(desc,GetString (Resource.String.encryptkey))+footer, "",
+			qwebview.LoadDataWithBaseURL("file:///android_asset/", header+aesObject.DecryptText(desc,GetString (Resource.String.secretkey))+footer, "",
 				"UTF-8", "");
 		}
 		/// <summary>
