@@ -130,7 +130,7 @@ namespace GateComputerScience
             {
                 next.Enabled = false;
             }
-            // An empty result makes qlist[0] throw inside loadquestions.
+            // An empty result loads an empty page.
             loadquestions(currentindex);
         }
         private void loadquestions(int position)
@@ -138,7 +138,10 @@ namespace GateComputerScience
             string data = "";
             // Only the description is decrypted. The position is both the display number (plus
             // one) and the answer div id.
-            data = (position + 1).ToString() + "." + aesobj.DecryptText(qlist[position].qdesc, this.GetString(Resource.String.secretkey)) + "<p align=\"right\">[" + qlist[position].year + "][" + qlist[position].marks + "M]</p><br><a href=\"javascript:showhide('" + position.ToString() + "')\">View/Hide Answer</a><div id=\"" + position.ToString() + "\" style=\"display:none;\"><b>Answer : " + qlist[position].qanswer + "</b></div><br><br>";
+            if (qlist.Count > 0)
+            {
+                data = (position + 1).ToString() + "." + aesobj.DecryptText(qlist[position].qdesc, this.GetString(Resource.String.secretkey)) + "<p align=\"right\">[" + qlist[position].year + "][" + qlist[position].marks + "M]</p><br><a href=\"javascript:showhide('" + position.ToString() + "')\">View/Hide Answer</a><div id=\"" + position.ToString() + "\" style=\"display:none;\"><b>Answer : " + qlist[position].qanswer + "</b></div><br><br>";
+            }
 
             displayquestionswebview.LoadDataWithBaseURL("file:///android_asset/", header + data + footer, "", "UTF-8", "");
         }

@@ -139,7 +139,7 @@ namespace GateComputerScience
             {
                 next.Enabled = false;
             }
-            // When qcount is 0, indexing qlist[0] inside loadquestions throws.
+            // An empty result loads an empty page.
             loadquestions(currentindex);
         }
         private void loadquestions(int position)
@@ -149,7 +149,10 @@ namespace GateComputerScience
             // The description is decrypted with the key from string resources; the answer, year
             // and marks are inserted as stored. The div id is the position, which is what showhide
             // looks up.
-            data = (position + 1).ToString() + "." + aesobj.DecryptText(qlist[position].qdesc, this.GetString(Resource.String.secretkey)) + "<p align=\"right\">[" + qlist[position].year + "][" + qlist[position].marks + "M]</p><br><a href=\"javascript:showhide('" + position.ToString() + "')\">View/Hide Answer</a><div id=\"" + position.ToString() + "\" style=\"display:none;\"><b>Answer : " + qlist[position].qanswer + "</b></div><br><br>";
+            if (qlist.Count > 0)
+            {
+                data = (position + 1).ToString() + "." + aesobj.DecryptText(qlist[position].qdesc, this.GetString(Resource.String.secretkey)) + "<p align=\"right\">[" + qlist[position].year + "][" + qlist[position].marks + "M]</p><br><a href=\"javascript:showhide('" + position.ToString() + "')\">View/Hide Answer</a><div id=\"" + position.ToString() + "\" style=\"display:none;\"><b>Answer : " + qlist[position].qanswer + "</b></div><br><br>";
+            }
             //webview will also handle the rendering of the latex format given by mathjax library
             displayquestionswebview.LoadDataWithBaseURL("file:///android_asset/", header + data + footer, "", "UTF-8", "");
         }

@@ -60,7 +60,8 @@ namespace GateComputerScience
 
 
             // The counts are built into an HTML fragment so the bold tags render in the WebView.
-            dispProgress.LoadData(header + Progress + footer, "text/html", "UTF-8");
+            // LoadDataWithBaseURL takes the page as it is, so the bare % in it needs no escaping.
+            dispProgress.LoadDataWithBaseURL(null, header + Progress + footer, "text/html", "UTF-8", null);
 
             btnReset.Click += delegate
             {

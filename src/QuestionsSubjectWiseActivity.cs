@@ -98,10 +98,13 @@ namespace GateComputerScience
 			questionscount = qList.Count;
 			currentIndex = 0;
 			btnPrevious.Enabled = false;
-			// Next is disabled when only one question exists. RenderQuestion(0) throws if the
-			// subject has no questions.
+			// Next is disabled when only one question exists. With no questions Mark is disabled
+			// too and nothing is rendered.
 			btnNext.Enabled = questionscount > 1;
-			RenderQuestion (currentIndex);
+			btnMark.Enabled = questionscount > 0;
+			if (questionscount > 0) {
+				RenderQuestion (currentIndex);
+			}
 			btnMark.Click += delegate {
 				// The button caption carries the current flag state. RenderQuestion resets it from
 				// rflag after the reload.

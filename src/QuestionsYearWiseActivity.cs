@@ -95,8 +95,14 @@ namespace GateComputerScience
 			}
 			qcount = qlist.Count;
 			currentindex = 0;
-			// This assumes at least one row. With an empty result, qlist[0] throws.
-			renderquestion (currentindex);
+			// With an empty result nothing is rendered, and nothing can be answered or marked.
+			if (qcount > 0) {
+				renderquestion (currentindex);
+			} else {
+				optionLayout.Visibility = ViewStates.Gone;
+				numericLayout.Visibility = ViewStates.Gone;
+				btnPallet.Enabled = false;
+			}
 			btnPrevious.Enabled = false;
 			// Next starts disabled when there is only one question. Previous starts disabled
 			// because the index starts at 0.

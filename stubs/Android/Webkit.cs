@@ -16,7 +16,6 @@ namespace Android.Webkit
         string page = "";
         public WebSettings Settings { get; } = new WebSettings();
 
-        public void LoadData(string data, string mimeType, string encoding) => page = data;
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) => page = data;
 
         internal override string Show()

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Android.Content;
+using Android.Runtime;
 using Xunit;
 
 namespace GateComputerScience.Tests
@@ -34,6 +36,21 @@ namespace GateComputerScience.Tests
             Assert.Contains("WebView #webview: 2. Virtual addresses have 32 bits", screen);
             Assert.Contains("[2016][1M] View/Hide Answer Answer : B", screen);
             Assert.Contains("Button #nextbutton (disabled)", screen);
+        }
+
+        // Opened without its extra, a question screen finds no questions: it shows none, and nothing on it
+        // can be stepped to, answered or marked.
+        [Theory]
+        [InlineData(typeof(PrepareSubjectWiseActivity), "WebView #webview: \n", "Button #nextbutton (disabled)")]
+        [InlineData(typeof(PrepareYearWiseActivity), "WebView #webview: \n", "Button #nextbutton (disabled)")]
+        [InlineData(typeof(QuestionsSubjectWiseActivity), "Button #btnA (hidden)", "Button #btnMark (disabled)")]
+        [InlineData(typeof(QuestionsYearWiseActivity), "Button #btnA (hidden)", "Button #btnPallet (disabled)")]
+        public void AQuestionScreenWithNoQuestionsShowsNone(Type screen, string question, string button)
+        {
+            Device.Top.StartActivity(new Intent(Device.Top, screen));
+            string shown = Device.Screen();
+            Assert.Contains(question, shown);
+            Assert.Contains(button, shown);
         }
 
         [Fact]
