@@ -13,7 +13,7 @@ namespace GateComputerScience
     public class StatisticsSubjectWiseActivity : Activity
     {
         DatabaseInteraction obj;
-        BarModel[] testdata;
+        BarModel[] bars;
         TextView tv;
         TextView title;
         BarChartView bc;
@@ -40,14 +40,14 @@ namespace GateComputerScience
             query = "select qp_year,sum(q_marks) from subject s,questions q where q.sub_id=s.sub_id and s.sub_name='" + subject.Replace("'", "''") + "' group by qp_year order by qp_year asc";
             ds = new DataSet();
             ds = obj.GetData(query);
-            testdata = new BarModel[ds.Tables[0].Rows.Count];
+            bars = new BarModel[ds.Tables[0].Rows.Count];
             //assign the values from query to the model class data to display graph
             int index = 0;
             foreach (DataRow row in ds.Tables[0].Rows)
             {
-                testdata[index] = new BarModel()
+                bars[index] = new BarModel()
                 {
-                    Value = (float)Convert.ToInt32(row[1].ToString()),
+                    Value = Convert.ToInt32(row[1].ToString()),
                     Legend = row[0].ToString()
                 };
                 index++;
@@ -55,7 +55,7 @@ namespace GateComputerScience
             bc.BarColor = Color.Black;
             // Only the last colour assignment takes effect.
             bc.BarColor = Color.CornflowerBlue;
-            bc.ItemsSource = testdata;
+            bc.ItemsSource = bars;
         }
     }
 }

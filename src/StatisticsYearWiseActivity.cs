@@ -12,7 +12,7 @@ namespace GateComputerScience
     public class StatisticsYearWiseActivity : Activity
     {
         DatabaseInteraction obj;
-        BarModel[] testdata;
+        BarModel[] bars;
         TextView tv;
         BarChartView bc;
         protected override void OnCreate(
@@ -37,13 +37,13 @@ namespace GateComputerScience
             ds = obj.GetData(query);
             // One bar per subject row, in descending order of total marks; if the year has no
             // questions, the array is empty and no bars are drawn.
-            testdata = new BarModel[ds.Tables[0].Rows.Count];
+            bars = new BarModel[ds.Tables[0].Rows.Count];
             int index = 0;
             foreach (DataRow row in ds.Tables[0].Rows)
             {
-                testdata[index] = new BarModel()
+                bars[index] = new BarModel()
                 {
-                    Value = (float)Convert.ToInt32(row[1].ToString()),
+                    Value = Convert.ToInt32(row[1].ToString()),
                     Legend = row[0].ToString()
                 };
                 index++;
@@ -52,7 +52,7 @@ namespace GateComputerScience
             bc.BarColor = Color.Black;
             // The later assignment wins, so the bars are drawn CornflowerBlue.
             bc.BarColor = Color.CornflowerBlue;
-            bc.ItemsSource = testdata;
+            bc.ItemsSource = bars;
         }
     }
 }
