@@ -298,18 +298,16 @@ namespace GateComputerScience
 					return false;
 				}
 			} else if (qtype == "NUMERIC") {
-				string str = qanswer;
-				if (str.Contains ("TO")) {
-					string[] separator = new string[2];
+				if (qanswer.Contains ("TO")) {
 					// Example: "0.3TO0.35" gives the bounds 0.3 and 0.35, so a response of 0.32
 					// passes. A non-numeric response fails through TryParse.
-					separator = str.Split (new string[]{ "TO" }, StringSplitOptions.RemoveEmptyEntries);
+					string[] bounds = qanswer.Split (new string[]{ "TO" }, StringSplitOptions.RemoveEmptyEntries);
 					double value;
 					if (!double.TryParse (uresponse, out value)) {
 						return false;
 					}
 
-					if (value >= Convert.ToDouble (separator [0]) && value <= Convert.ToDouble (separator [1])) {
+					if (value >= Convert.ToDouble (bounds [0]) && value <= Convert.ToDouble (bounds [1])) {
 						return true;
 					} else {
 						return false;

@@ -304,18 +304,16 @@ namespace GateComputerScience
 					return false;
 				}
 			} else if (qtype == "NUMERIC") {
-				string str = qanswer;
 				// Example: q_answer "1.5TO2.5" splits into "1.5" and "2.5". The inputs 1.5, 2 and
 				// 2.5 pass, while 2.6 fails.
-				if (str.Contains ("TO")) {
-					string[] separator = new string[2];
-					separator = str.Split (new string[]{ "TO" }, StringSplitOptions.RemoveEmptyEntries);
+				if (qanswer.Contains ("TO")) {
+					string[] bounds = qanswer.Split (new string[]{ "TO" }, StringSplitOptions.RemoveEmptyEntries);
 					double value;
 					if (!double.TryParse (uresponse, out value)) {
 						return false;
 					}
 					 
-					if (value >= Convert.ToDouble (separator [0]) && value <= Convert.ToDouble (separator [1])) {
+					if (value >= Convert.ToDouble (bounds [0]) && value <= Convert.ToDouble (bounds [1])) {
 						return true;
 					} else {
 						return false;
