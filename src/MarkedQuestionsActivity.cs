@@ -47,16 +47,14 @@ namespace GateComputerScience
             yearAdapter.Add("ALL");
             subjectAdapter.Add("ALL");
 
-            DataSet ds = new DataSet();
             // Only years that have flagged questions (q_rflag='ON') are offered as filters.
-            ds = obj.GetData("select distinct qp_year from questions where q_rflag='ON'");
+            DataSet ds = obj.GetData("select distinct qp_year from questions where q_rflag='ON'");
             DataRow row;
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 row = ds.Tables[0].Rows[i];
                 yearAdapter.Add(row[0].ToString());
             }
-            ds = new DataSet();
             ds = obj.GetData("select distinct sub_name from subject s,questions q where q_rflag='ON' and q.sub_id=s.sub_id");
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
@@ -119,7 +117,6 @@ namespace GateComputerScience
             prev.Enabled = true;
             next.Enabled = true;
             string query = "";
-            DataSet ds = new DataSet();
             qlist = new List<QuestionClass>();
 
             //check for which options have been selected from the spinners
@@ -140,7 +137,7 @@ namespace GateComputerScience
             {
                 query = "select qp_year,q_no,q_desc,q_marks,q_answer,sub_name from questions q,subject s where q_rflag='ON' and q.sub_id=s.sub_id and s.sub_name='" + subject.Replace("'", "''") + "' and q.qp_year='" + year.Replace("'", "''") + "'";
             }
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 // Column order differs from the Prepare screens: marks come before the answer, so

@@ -36,11 +36,10 @@ namespace GateComputerScience
 
             //Get Subject Names
             DatabaseInteraction db = new DatabaseInteraction();
-            DataSet ds = new DataSet();
             // Inner join drops subjects that have no questions, so they never appear. Column order
             // matters: rows are read by index as short form, name, count.
             string DbStr = "select sub_short_form,sub_name,count(q_marks) from subject s,questions q where s.sub_id=q.sub_id group by sub_name order by count(q_marks) desc";
-            ds = db.GetData(DbStr);
+            DataSet ds = db.GetData(DbStr);
             // Only the first table of the result is read.
             foreach (DataRow row in ds.Tables[0].Rows)
             {

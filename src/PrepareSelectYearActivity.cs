@@ -26,12 +26,11 @@ namespace GateComputerScience
             qpList = new List<QuestionPaper>();
             title.Text = "Select Year";
             DatabaseInteraction obj = new DatabaseInteraction();
-            DataSet ds = new DataSet();
             // Only papers that have at least one question are listed, one row per paper after
             // distinct.
             string query = "select distinct qp.qp_year,ins_short_form,qp_no_of_questions,qp_marks from questionpaper qp,questions q,institutes i where qp.ins_id=i.ins_id and q.qp_year=qp.qp_year";
 
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             //get the values of the query and insert it into the object added to the list
             foreach (DataRow row in ds.Tables[0].Rows)
             {

@@ -46,8 +46,7 @@ namespace GateComputerScience
             string query = "select distinct t.topic_name from questions q,subject s,topic t where q.sub_id=s.sub_id and s.sub_id=t.sub_id and q.topic_id=t.topic_id and s.sub_name='" + subjectname.Replace("'", "''") + "'";
             // Position 0 is "ALL", which RenderWebView reads as "every topic".
             adapter.Add("ALL");
-            DataSet ds = new DataSet();
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 adapter.Add(row[0].ToString());
@@ -107,8 +106,7 @@ namespace GateComputerScience
             {
                 query = "select qp_year,q_no,q_desc,q_answer,q_marks from questions q,subject s,topic t where q.sub_id=s.sub_id and t.sub_id=s.sub_id and q.topic_id=t.topic_id and s.sub_name='" + subject.Replace("'", "''") + "' and t.topic_name='" + topicname.Replace("'", "''") + "'";
             }
-            DataSet ds = new DataSet();
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
 
             foreach (DataRow row in ds.Tables[0].Rows)
             {

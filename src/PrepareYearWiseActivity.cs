@@ -53,8 +53,7 @@ namespace GateComputerScience
 
             //when the spinner is empty "ALL" will be displayed by default
             adapter.Add("ALL");
-            DataSet ds = new DataSet();
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 adapter.Add(row[0].ToString());
@@ -116,8 +115,7 @@ namespace GateComputerScience
             {
                 query = "select qp_year,q_no,q_desc,q_answer,q_marks from questions q,subject s where q.sub_id=s.sub_id and q.qp_year='" + year.Replace("'", "''") + "' and s.sub_name='" + subject.Replace("'", "''") + "'";
             }
-            DataSet ds = new DataSet();
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 qlist.Add(new QuestionClass

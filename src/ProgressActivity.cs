@@ -42,7 +42,6 @@ namespace GateComputerScience
 
             //Get Progress
             obj = new DatabaseInteraction();
-            DataSet ds = new DataSet();
             String totalQues = obj.ExecScalar("select count(*) from questions");
             // Unattempted questions hold the literal text 'NULL', not SQL NULL, so the filter
             // compares against that string.

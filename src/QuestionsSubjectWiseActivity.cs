@@ -76,8 +76,7 @@ namespace GateComputerScience
 			// for this subject.
 			string query = "select qp_year,q_no,topic_name,q_marks,q_type,q_answer,q_attempted,q_rflag from questions q,subject s,topic t where q.sub_id=s.sub_id and s.sub_id=t.sub_id and s.sub_name='" + text.Replace ("'", "''") 
 				+ "' and q.topic_id=t.topic_id";
-			DataSet ds = new DataSet ();
-				ds = obj.GetData (query);
+			DataSet ds = obj.GetData (query);
 			{
 				// The positional indexes 0 to 5 depend on the column order in the select above.
 				// Reordering that list silently swaps fields.
@@ -210,10 +209,9 @@ namespace GateComputerScience
 		/// </summary>
 		private void reloadQuestions(){
 			qList = new List<QuestionClass> ();
-			DataSet ds = new DataSet ();
 			DataRow dr;
 			string query = "select qp_year,q_no,topic_name,q_marks,q_type,q_answer,q_attempted,q_rflag from questions q,subject s,topic t where q.sub_id=s.sub_id and s.sub_id=t.sub_id and s.sub_name='" + text.Replace ("'", "''") + "' and q.topic_id=t.topic_id";
-			ds=obj.GetData(query);
+			DataSet ds = obj.GetData(query);
 			for (int i = 0; i < ds.Tables[0].Rows.Count; i++) {
 				dr = ds.Tables [0].Rows [i];
 				qList.Add (new QuestionClass 

@@ -71,12 +71,11 @@ namespace GateComputerScience
 			// The fallback title also becomes the year filter, so a missing extra yields no rows.
 			text = Intent.GetStringExtra("Year") ?? "Data not available";
 			title.Text = text;
-			DataSet ds = new DataSet ();
 			DataRow dr;
 			// Doubling single quotes keeps a quote inside the year from ending the SQL string
 			// literal.
 			string query = "select q_no,sub_name,q_marks,q_type,q_answer,q_attempted,q_rflag from questions q,subject s where q.sub_id=s.sub_id and q.qp_year='" + text.Replace ("'", "''") + "'";
-				ds = obj.GetData (query);
+			DataSet ds = obj.GetData (query);
 			for (int i = 0; i < ds.Tables[0].Rows.Count; i++) {
 				dr = ds.Tables [0].Rows [i];
 			
@@ -215,10 +214,9 @@ namespace GateComputerScience
 		/// </summary>
 		private void reloadQuestions(){
 			qlist = new List<QuestionClass> ();
-			DataSet ds = new DataSet ();
 			DataRow dr;
 			string query = "select q_no,sub_name,q_marks,q_type,q_answer,q_attempted,q_rflag from questions q,subject s where q.sub_id=s.sub_id and q.qp_year='" + text.Replace ("'", "''") + "'";
-			ds = obj.GetData (query);
+			DataSet ds = obj.GetData (query);
 			for (int i = 0; i < ds.Tables[0].Rows.Count; i++) {
 				dr = ds.Tables [0].Rows [i];
 

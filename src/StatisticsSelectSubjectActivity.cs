@@ -25,11 +25,10 @@ namespace GateComputerScience
             subList = new List<Subject>();
             title.Text = "Select Subject";
             DatabaseInteraction obj = new DatabaseInteraction();
-            DataSet ds = new DataSet();
             // Subjects with no questions fall out of the join. Ordering by count(q_marks) ranks
             // subjects by number of questions, not by total marks.
             string query = "select sub_short_form,sub_name,count(q_marks) from subject s,questions q where s.sub_id=q.sub_id group by sub_name order by count(q_marks) desc";
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 // Row order must stay aligned with the adapter, because the click handler reads

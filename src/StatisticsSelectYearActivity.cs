@@ -27,12 +27,11 @@ namespace GateComputerScience
             title.Text = "Statistics YearWise";
             //get query results
             DatabaseInteraction obj = new DatabaseInteraction();
-            DataSet ds = new DataSet();
             // The join with questions drops any paper that has no questions, and distinct
             // collapses the per-question duplicates to one row per paper.
             string query = "select distinct qp.qp_year,ins_short_form,qp_no_of_questions,qp_marks from questionpaper qp,questions q,institutes i where qp.ins_id=i.ins_id and q.qp_year=qp.qp_year";
 
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 // List positions match adapter positions, which lets the click handler index

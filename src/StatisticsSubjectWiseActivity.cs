@@ -35,11 +35,9 @@ namespace GateComputerScience
             title.Text = "Subject Wise Stats";
 
             string query;
-            DataSet ds = new DataSet();
             //get query execution for the number of marks asked in a subject wise year wise
             query = "select qp_year,sum(q_marks) from subject s,questions q where q.sub_id=s.sub_id and s.sub_name='" + subject.Replace("'", "''") + "' group by qp_year order by qp_year asc";
-            ds = new DataSet();
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             bars = new BarModel[ds.Tables[0].Rows.Count];
             //assign the values from query to the model class data to display graph
             int index = 0;

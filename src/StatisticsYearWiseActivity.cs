@@ -29,12 +29,10 @@ namespace GateComputerScience
             string year = Intent.GetStringExtra("Year") ?? "Data not available";
             tv.Text = year;
             string query;
-            DataSet ds = new DataSet();
             // The year is embedded in the SQL text with single quotes doubled, so a year
             // containing a quote stays a literal instead of ending the string.
             query = "select sub_short_form,sum(q_marks) from subject s,questions q where q.sub_id=s.sub_id and q.qp_year='" + year.Replace("'", "''") + "' group by sub_short_form order by sum(q_marks) desc";
-            ds = new DataSet();
-            ds = obj.GetData(query);
+            DataSet ds = obj.GetData(query);
             // One bar per subject row, in descending order of total marks; if the year has no
             // questions, the array is empty and no bars are drawn.
             bars = new BarModel[ds.Tables[0].Rows.Count];
