@@ -8,7 +8,6 @@ using Android.Widget;
 using Android.OS;
 using System.Collections.Generic;
 using System.Linq;
-using System.Data;
 
 namespace GateComputerScience
 {
